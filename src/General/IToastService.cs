@@ -1,0 +1,13 @@
+using MudBlazor;
+using Severity = MudBlazor.Severity;
+
+namespace BusinessBuilderClients.Shared.Components.General;
+
+/// <summary>
+/// This abstraction over snackbar warnings lets components raise a warning without depending on
+/// ISnackbar.
+/// </summary>
+public interface IToastService
+{
+    void ShowWarning(string message);
+}

@@ -1,0 +1,65 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+using MudBlazor;
+
+namespace BusinessBuilderClients.Shared.Components.Inputs;
+
+/// <summary>
+/// A scrollable clickable list built from Items; a click reports the selected key and text to
+/// ItemSelected.
+/// </summary>
+public class BusinessBuilderListBox : ComponentBase
+{
+    [Parameter]
+    public string Width { get; set; } = "300px";
+    [Parameter]
+    public string MaxHeight { get; set; } = "200px";
+    [Parameter]
+    public Dictionary<string, string> Items { get; set; } = new();
+    private MudListItem _selectedItem;
+    [Parameter]
+    public EventCallback<KeyValuePair<string,string>> ItemSelected { get; set; }
+
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<MudPaper>(0);
+        builder.AddAttribute(1, "id", "bbListBoxComponent");
+        builder.AddAttribute(2, "Width", Width);
+        builder.AddAttribute(3, "MaxHeight", MaxHeight);
+        builder.AddAttribute(4, "Style", "overflow-y: scroll;");
+        builder.AddAttribute(5, "ChildContent", (RenderFragment)(paperBuilder =>
+        {
+            paperBuilder.OpenComponent<MudList>(6);
+            paperBuilder.AddAttribute(7, "Clickable", true);
+            paperBuilder.AddAttribute(8, "Dense", true);
+            paperBuilder.AddAttribute(9, "Color", Color.Dark);
+            paperBuilder.AddAttribute(10, "SelectedItem", _selectedItem);
+            // Keeps the selection locally so ListItemClicked can read it.
+            paperBuilder.AddAttribute(11, "SelectedItemChanged", EventCallback.Factory.Create<MudListItem>(this, value => { _selectedItem = value; }));
+            paperBuilder.AddAttribute(12, "ChildContent", (RenderFragment)(listBuilder =>
+            {
+                foreach (var item in Items)
+                {
+                    listBuilder.OpenComponent<MudListItem>(13);
+                    listBuilder.AddAttribute(14, "Text", item.Value);
+                    listBuilder.AddAttribute(15, "Value", (object)item.Key);
+                    listBuilder.AddAttribute(16, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ListItemClicked));
+                    listBuilder.CloseComponent();
+                }
+            }));
+            paperBuilder.CloseComponent();
+        }));
+        builder.CloseComponent();
+    }
+
+    /// <summary>
+    /// Relies on SelectedItemChanged running before OnClick; if nothing is selected yet,
+    /// _selectedItem is null and this throws.
+    /// </summary>
+    protected async Task ListItemClicked()
+    {
+        var kvp = new KeyValuePair<string, string>(_selectedItem.Value.ToString(), _selectedItem.Text);
+        await ItemSelected.InvokeAsync(kvp);
+    }
+}

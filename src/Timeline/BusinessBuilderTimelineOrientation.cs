@@ -1,0 +1,8 @@
+namespace BusinessBuilderClients.Shared.Components.Timeline;
+
+public enum BusinessBuilderTimelineOrientation
+{
+    Vertical,
+
+    Horizontal
+}
