@@ -72,3 +72,20 @@ namespace BusinessBuilderClients.Shared.Components.Grids
         }
     }
 }
+namespace __Blazor.BusinessBuilderClients.Shared.Components.Grids.BusinessBuilderSortableColumn
+{
+    internal static class TypeInference
+    {
+        public static void CreateMudTableSortLabel_0<T>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::MudBlazor.SortDirection __arg0, int __seq1, global::MudBlazor.SortDirection __arg1, int __seq2, global::Microsoft.AspNetCore.Components.EventCallback<global::MudBlazor.SortDirection> __arg2, int __seq3, global::System.Func<T, global::System.Object> __arg3, int __seq4, global::System.String __arg4, int __seq5, global::Microsoft.AspNetCore.Components.RenderFragment __arg5)
+        {
+            __builder.OpenComponent<global::MudBlazor.MudTableSortLabel<T>>(seq);
+            __builder.AddAttribute(__seq0, "InitialDirection", __arg0);
+            __builder.AddAttribute(__seq1, "SortDirection", __arg1);
+            __builder.AddAttribute(__seq2, "SortDirectionChanged", __arg2);
+            __builder.AddAttribute(__seq3, "SortBy", __arg3);
+            __builder.AddAttribute(__seq4, "SortLabel", __arg4);
+            __builder.AddAttribute(__seq5, "ChildContent", __arg5);
+            __builder.CloseComponent();
+        }
+    }
+}
