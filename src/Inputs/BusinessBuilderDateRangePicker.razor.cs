@@ -69,11 +69,11 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
         builder.AddAttribute(5, "Error", _firstDateError);
         builder.AddAttribute(6, "ErrorText", _firstDateErrorText);
         builder.AddAttribute(7, "Label", "Start Date");
-        builder.AddAttribute(8, "OnAdornmentClick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleState));
+        builder.AddAttribute(8, "OnAdornmentClick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleStateAsync));
         builder.AddAttribute(9, "OnBlur", EventCallback.Factory.Create<FocusEventArgs>(this, OnDateRangeChanged));
         // Selects the whole field text on focus so typing replaces the date.
         builder.AddAttribute(10, "onfocus", EventCallback.Factory.Create<FocusEventArgs>(this, () => { _startDateLineReference.SelectAsync(); }));
-        builder.AddAttribute(11, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleState));
+        builder.AddAttribute(11, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleStateAsync));
         builder.AddAttribute(12, "Text", _firstDate);
         builder.AddAttribute(13, "TextChanged", EventCallback.Factory.Create<string>(this, FirstDateChanged));
         builder.AddAttribute(14, "Value", _firstDate);
@@ -93,10 +93,10 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
         builder.AddAttribute(24, "Error", _secondDateError);
         builder.AddAttribute(25, "ErrorText", _secondDateErrorText);
         builder.AddAttribute(26, "Label", "End Date");
-        builder.AddAttribute(27, "OnAdornmentClick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleState));
+        builder.AddAttribute(27, "OnAdornmentClick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleStateAsync));
         builder.AddAttribute(28, "OnBlur", EventCallback.Factory.Create<FocusEventArgs>(this, OnDateRangeChanged));
         builder.AddAttribute(29, "onfocus", EventCallback.Factory.Create<FocusEventArgs>(this, () => { _endDateLineReference.SelectAsync(); }));
-        builder.AddAttribute(30, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleState));
+        builder.AddAttribute(30, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleStateAsync));
         builder.AddAttribute(31, "Text", _secondDate);
         builder.AddAttribute(32, "TextChanged", EventCallback.Factory.Create<string>(this, SecondDateChanged));
         builder.AddAttribute(33, "Value", _secondDate);
@@ -141,7 +141,7 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
         builder.OpenElement(0, "div");
         builder.OpenComponent<MudButton>(1);
         builder.AddAttribute(2, "Color", Color.Primary);
-        builder.AddAttribute(3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleState));
+        builder.AddAttribute(3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleStateAsync));
         builder.AddAttribute(4, "ChildContent", (RenderFragment)(content => content.AddContent(5, "Close")));
         builder.CloseComponent();
         builder.CloseElement();
@@ -311,12 +311,12 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
     }
 
     /// <summary>
-    /// async void, so callers cannot await it and exceptions are not returned to them. The first
-    /// click, a click before the current start, or a click after a full range starts a new range.
+    /// The first click, a click before the current start, or a click after a full range starts a
+    /// new range.
     /// The end date is stored as text only, and DateRange is not updated until OnDateRangeChanged
     /// runs.
     /// </summary>
-    protected override async void OnDayClicked(DateTime dateTime)
+    protected override async Task OnDayClickedAsync(DateTime dateTime)
     {
         DateTime.TryParse(_firstDate, out var firstDate);
         if (_firstDate == null || firstDate > dateTime || !string.IsNullOrEmpty(_secondDate))
@@ -331,13 +331,13 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
 
         if (PickerActions == null || AutoClose)
         {
-            Submit();
+            await SubmitAsync();
         }
 
         // Waits for ClosingDelay so the selection is visible before the popup closes, then
         // validates and notifies the parent.
         await Task.Delay(ClosingDelay);
-        Close(false);
+        await CloseAsync(false);
         await OnDateRangeChanged();
     }
 
