@@ -73,7 +73,7 @@ public class BusinessBuilderFileUpload : ComponentBase
         builder.AddAttribute(28, "ondragend", EventCallback.Factory.Create<DragEventArgs>(this, ClearDragClass));
         // Receives drag events through the template, so the highlight is computed from _dragClass
         // on each render.
-        builder.AddAttribute(29, "ButtonTemplate", (RenderFragment<FileUploadButtonTemplateContext<IReadOnlyList<IBrowserFile>>>)(context => templateBuilder =>
+        builder.AddAttribute(29, "ActivatorContent", (RenderFragment)(templateBuilder =>
         {
             templateBuilder.OpenComponent<MudPaper>(30);
             templateBuilder.AddAttribute(31, "Height", "184px");
