@@ -17,7 +17,7 @@ public class BusinessBuilderListBox : ComponentBase
     public string MaxHeight { get; set; } = "200px";
     [Parameter]
     public Dictionary<string, string> Items { get; set; } = new();
-    private MudListItem _selectedItem;
+    private string _selectedItem;
     [Parameter]
     public EventCallback<KeyValuePair<string,string>> ItemSelected { get; set; }
 
@@ -30,18 +30,17 @@ public class BusinessBuilderListBox : ComponentBase
         builder.AddAttribute(4, "Style", "overflow-y: scroll;");
         builder.AddAttribute(5, "ChildContent", (RenderFragment)(paperBuilder =>
         {
-            paperBuilder.OpenComponent<MudList>(6);
-            paperBuilder.AddAttribute(7, "Clickable", true);
+            paperBuilder.OpenComponent<MudList<string>>(6);
             paperBuilder.AddAttribute(8, "Dense", true);
             paperBuilder.AddAttribute(9, "Color", Color.Dark);
-            paperBuilder.AddAttribute(10, "SelectedItem", _selectedItem);
+            paperBuilder.AddAttribute(10, "SelectedValue", _selectedItem);
             // Keeps the selection locally so ListItemClicked can read it.
-            paperBuilder.AddAttribute(11, "SelectedItemChanged", EventCallback.Factory.Create<MudListItem>(this, value => { _selectedItem = value; }));
+            paperBuilder.AddAttribute(11, "SelectedValueChanged", EventCallback.Factory.Create<string>(this, value => { _selectedItem = value; }));
             paperBuilder.AddAttribute(12, "ChildContent", (RenderFragment)(listBuilder =>
             {
                 foreach (var item in Items)
                 {
-                    listBuilder.OpenComponent<MudListItem>(13);
+                    listBuilder.OpenComponent<MudListItem<string>>(13);
                     listBuilder.AddAttribute(14, "Text", item.Value);
                     listBuilder.AddAttribute(15, "Value", (object)item.Key);
                     listBuilder.AddAttribute(16, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ListItemClicked));
@@ -54,12 +53,12 @@ public class BusinessBuilderListBox : ComponentBase
     }
 
     /// <summary>
-    /// Relies on SelectedItemChanged running before OnClick; if nothing is selected yet,
-    /// _selectedItem is null and this throws.
+    /// Relies on SelectedValueChanged running before OnClick; the selected key's text is looked up
+    /// in Items.
     /// </summary>
     protected async Task ListItemClicked()
     {
-        var kvp = new KeyValuePair<string, string>(_selectedItem.Value.ToString(), _selectedItem.Text);
+        var kvp = new KeyValuePair<string, string>(_selectedItem, Items[_selectedItem]);
         await ItemSelected.InvokeAsync(kvp);
     }
 }
