@@ -49,7 +49,7 @@ public class BusinessBuilderModal : ComponentBase
     /// </summary>
     private DialogOptions _dialogOptions = new()
     {
-        DisableBackdropClick = true, 
+        BackdropClick = false, 
         Position = DialogPosition.Center, 
         CloseOnEscapeKey = true, 
         FullWidth = true 
@@ -62,10 +62,10 @@ public class BusinessBuilderModal : ComponentBase
 
         builder.OpenComponent<MudDialog>(2);
         builder.AddAttribute(3, "Options", _dialogOptions);
-        builder.AddAttribute(4, "IsVisible", IsVisible);
+        builder.AddAttribute(4, "Visible", IsVisible);
         // Keeps the local copy in step when MudDialog changes visibility itself, for example on
         // Escape; the parent's value is not updated.
-        builder.AddAttribute<bool>(5, "IsVisibleChanged", EventCallback.Factory.Create<bool>(this, visible => IsVisible = visible));
+        builder.AddAttribute<bool>(5, "VisibleChanged", EventCallback.Factory.Create<bool>(this, visible => IsVisible = visible));
         builder.AddAttribute(6, "TitleContent", (RenderFragment)BuildTitle);
         // Sequence numbers jump to 18 because 7 to 17 are used inside BuildTitle.
         builder.AddAttribute(18, "DialogContent", (RenderFragment)(contentBuilder =>
