@@ -160,11 +160,10 @@ namespace BusinessBuilderClients.Shared.Components.Timeline
         /// </summary>
         protected override void OnInitialized()
         {
-            // This throws only when all four of Description, Title, Status and StatusTextColor are
-            // set together with CustomContent; an item with CustomContent and just some of them
-            // passes.
-            if (Items.Any(x => !string.IsNullOrEmpty(x.Description) && !string.IsNullOrEmpty(x.Title) &&
-                               !string.IsNullOrEmpty(x.Status) && !string.IsNullOrEmpty(x.StatusTextColor) &&
+            // An item with CustomContent may not set any of Description, Title, Status and
+            // StatusTextColor.
+            if (Items.Any(x => (!string.IsNullOrEmpty(x.Description) || !string.IsNullOrEmpty(x.Title) ||
+                               !string.IsNullOrEmpty(x.Status) || !string.IsNullOrEmpty(x.StatusTextColor)) &&
                                x.CustomContent != null))
             {
                 throw new Exception(
