@@ -12,7 +12,7 @@ public class BusinessBuilderTablePager : ComponentBase
     [Parameter] public EventCallback<int> OnPageChange { get; set; }
 
     private MudTableBase Table => Context.Table;
-    private bool BackButtonsDisabled => Table.CurrentPage == 0;
+    private bool BackButtonsDisabled => Table.CurrentPage <= 0;
     /// <summary>
     /// Next and Last are disabled once this page reaches the filtered count. Example: page 2 with
     /// 10 rows per page covers rows 21 to 30, so with 25 items 3*10 &gt;= 25 and forward is
