@@ -152,10 +152,10 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
         DisplayMonths = 2;
         AdornmentAriaLabel = "Open Date Range Selection";
 
-        // Round-trips the incoming range through its string form and shows it as MM/dd/yyyy; a
-        // null DateRange throws here.
-        _firstDate = DateTime.Parse(DateRange.Start.ToString()).ToString("MM/dd/yyyy");
-        _secondDate = DateTime.Parse(DateRange.End.ToString()).ToString("MM/dd/yyyy");
+        // Shows the incoming range in the current culture's short date form, the form the fields
+        // are parsed in; an unset start or end leaves its field empty. A null DateRange throws here.
+        _firstDate = DateRange.Start?.ToShortDateString() ?? string.Empty;
+        _secondDate = DateRange.End?.ToShortDateString() ?? string.Empty;
         _dateRange = new DateRange();
         // Replaces the picker's action row with a single Close button built by BuildPickerActions.
         PickerActions = ctx => BuildPickerActions;
@@ -209,9 +209,10 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
             StateHasChanged();
         }
 
-        // Compares the parsed values, so a field that failed to parse counts as DateTime.MinValue
-        // here. Only the start field gets the ordering message, while both fields are flagged.
-        if (firstDate > secondDate)
+        // Compares the parsed values; an end that failed to parse is already flagged and is not
+        // compared as DateTime.MinValue. Only the start field gets the ordering message, while both
+        // fields are flagged.
+        if (!_secondDateError && firstDate > secondDate)
         {
             _firstDateError = true;
             _secondDateError = true;
@@ -323,11 +324,11 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
         {
             // Clearing the end text makes the next click set the end date.
             _secondDate = null;
-            _firstDate = dateTime.ToString("MM/dd/yyyy");
+            _firstDate = dateTime.ToShortDateString();
             return;
         }
 
-        _secondDate = dateTime.ToString("MM/dd/yyyy");
+        _secondDate = dateTime.ToShortDateString();
 
         if (PickerActions == null || AutoClose)
         {
