@@ -64,8 +64,8 @@ public class BusinessBuilderModal : ComponentBase
         builder.AddAttribute(3, "Options", _dialogOptions);
         builder.AddAttribute(4, "Visible", IsVisible);
         // Keeps the local copy in step when MudDialog changes visibility itself, for example on
-        // Escape; the parent's value is not updated.
-        builder.AddAttribute<bool>(5, "VisibleChanged", EventCallback.Factory.Create<bool>(this, visible => IsVisible = visible));
+        // Escape, and reports a close through OnClosedClicked so the parent can hide the modal.
+        builder.AddAttribute<bool>(5, "VisibleChanged", EventCallback.Factory.Create<bool>(this, visible => { IsVisible = visible; if (!visible) Close(); }));
         builder.AddAttribute(6, "TitleContent", (RenderFragment)BuildTitle);
         // Sequence numbers jump to 18 because 7 to 17 are used inside BuildTitle.
         builder.AddAttribute(18, "DialogContent", (RenderFragment)(contentBuilder =>
