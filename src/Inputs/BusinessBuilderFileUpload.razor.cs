@@ -41,8 +41,7 @@ public class BusinessBuilderFileUpload : ComponentBase
         builder.OpenElement(2, "div");
         builder.AddAttribute(3, "class", "alert alert-danger");
         builder.AddAttribute(4, "role", "alert");
-        // Reflects the outcome of the most recent pick only; removing a file does not re-check
-        // sizes, so the alert stays up after an over-size file is removed.
+        // Reflects the files in the list; removing a file re-checks the sizes of those left.
         builder.AddAttribute(5, "hidden", _alertHidden);
         builder.OpenElement(6, "span");
         builder.AddAttribute(7, "class", "oi oi-ban");
@@ -156,9 +155,9 @@ public class BusinessBuilderFileUpload : ComponentBase
             builder.AddAttribute(82, "Title", "Remove");
             builder.AddAttribute(83, "Color", Color.Error);
             builder.AddAttribute(84, "Size", Size.Small);
-            // Removal is by name, so with two files of the same name the first match is removed,
-            // whichever icon was clicked.
-            builder.AddAttribute(85, "onclick", (Func<Task>)(() => DeleteFile(fileData.Name)));
+            // Removal is by the file itself, so with two files of the same name the clicked one is
+            // removed.
+            builder.AddAttribute(85, "onclick", (Func<Task>)(() => DeleteFile(fileData)));
             builder.CloseComponent();
             builder.CloseElement();
             builder.CloseElement();
@@ -197,12 +196,10 @@ public class BusinessBuilderFileUpload : ComponentBase
         StateHasChanged();
     }
 
-    private async Task DeleteFile(string fileName)
+    private async Task DeleteFile(IBrowserFile fileData)
     {
-        // First throws if no file has this name; names here come straight from the rendered list.
-        var fileData = _files.First(x=> x.Name == fileName);
-        
         _files.Remove(fileData);
+        _alertHidden = _files.All(f => f.Size <= MaxFileSize);
 
         // We must load the updated list of files and bind it back to this component.
         await FilesChanged.InvokeAsync(_files);
