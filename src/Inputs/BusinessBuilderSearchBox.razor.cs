@@ -53,11 +53,11 @@ public class BusinessBuilderSearchBox : ComponentBase
     /// <summary>
     /// Called for text changes; it reads SearchValue, which ValueChanged has already set by then.
     /// </summary>
-    private void InternalTextChanged()
+    private async Task InternalTextChanged()
     {
-        // Not awaited, so the parent's handlers may still be running when this returns.
-        SearchValueChanged.InvokeAsync(SearchValue);
-        TextChanged.InvokeAsync();
+        // Awaited, so an exception from the parent's handlers reaches the renderer.
+        await SearchValueChanged.InvokeAsync(SearchValue);
+        await TextChanged.InvokeAsync();
     }
 
     /// <summary>
