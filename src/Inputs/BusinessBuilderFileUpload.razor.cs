@@ -21,7 +21,9 @@ public class BusinessBuilderFileUpload : ComponentBase
     /// </summary>
     private const int MaxFileSize = 1024 * 1024 * 50; //50mb
 
-    private bool _alertHidden = true;
+    // The alert shows if even one listed file is over the limit; such files are still kept and
+    // passed to the parent.
+    private bool _alertHidden => _files.All(f => f.Size <= MaxFileSize);
     private string _dragClass = DefaultDragClass;
 
     [Parameter]
@@ -41,7 +43,7 @@ public class BusinessBuilderFileUpload : ComponentBase
         builder.OpenElement(2, "div");
         builder.AddAttribute(3, "class", "alert alert-danger");
         builder.AddAttribute(4, "role", "alert");
-        // Reflects the files in the list; removing a file re-checks the sizes of those left.
+        // Follows the files in the list, so removing the over-size ones hides it again.
         builder.AddAttribute(5, "hidden", _alertHidden);
         builder.OpenElement(6, "span");
         builder.AddAttribute(7, "class", "oi oi-ban");
@@ -178,10 +180,6 @@ public class BusinessBuilderFileUpload : ComponentBase
         // the alert is touched.
         var files = e.GetMultipleFiles(10);
 
-        // The alert shows if even one file is over the limit; such files are still kept and passed
-        // to the parent.
-        _alertHidden = files.All(f => f.Size <= MaxFileSize);
-
         _files = new List<IBrowserFile>();
         
         foreach (var file in files)
@@ -199,7 +197,6 @@ public class BusinessBuilderFileUpload : ComponentBase
     private async Task DeleteFile(IBrowserFile fileData)
     {
         _files.Remove(fileData);
-        _alertHidden = _files.All(f => f.Size <= MaxFileSize);
 
         // We must load the updated list of files and bind it back to this component.
         await FilesChanged.InvokeAsync(_files);
