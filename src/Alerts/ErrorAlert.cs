@@ -17,7 +17,7 @@ public class ErrorAlert : ComponentBase
         if (!string.IsNullOrEmpty(Message))
         {
             __builder.OpenComponent<MudBlazor.MudAlert>(0);
-            __builder.AddAttribute(1, "Severity", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Severity>((MudBlazor.Severity)4));
+            __builder.AddAttribute(1, "Severity", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Severity>(MudBlazor.Severity.Error));
             __builder.AddAttribute(2, "ChildContent", (System.MulticastDelegate)new Microsoft.AspNetCore.Components.RenderFragment((__builder2) =>
             {
                 __builder2.AddContent(3, Message);

@@ -30,8 +30,8 @@ public class BusinessBuilderActionButton : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<MudBlazor.MudButton>(0);
-        __builder.AddAttribute(1, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>((MudBlazor.Variant)1));
-        __builder.AddAttribute(2, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((MudBlazor.Color)1));
+        __builder.AddAttribute(1, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Filled));
+        __builder.AddAttribute(2, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Primary));
         // Disabled while Processing so a second click cannot fire OnClick again before the first
         // call finishes, even if the parent left Disabled false.
         __builder.AddAttribute(3, "Disabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Disabled || Processing));
@@ -49,7 +49,7 @@ public class BusinessBuilderActionButton : ComponentBase
                 // Pulls the spinner slightly toward the start edge, closing the gap before the
                 // label text.
                 __builder2.AddAttribute(8, "Class", "ms-n1");
-                __builder2.AddAttribute(9, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((MudBlazor.Size)0));
+                __builder2.AddAttribute(9, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>(MudBlazor.Size.Small));
                 // Indeterminate because the component has no progress value to show, only that
                 // work is ongoing.
                 __builder2.AddAttribute(10, "Indeterminate", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));

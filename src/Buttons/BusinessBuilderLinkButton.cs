@@ -24,8 +24,8 @@ public class BusinessBuilderLinkButton : ComponentBase
     {
         __builder.OpenComponent<MudBlazor.MudButton>(0);
         __builder.AddAttribute(1, "Href", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Href));
-        __builder.AddAttribute(2, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>((MudBlazor.Variant)1));
-        __builder.AddAttribute(3, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((MudBlazor.Color)1));
+        __builder.AddAttribute(2, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Filled));
+        __builder.AddAttribute(3, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Primary));
         __builder.AddAttribute(4, "aria-label", Text);
         __builder.AddAttribute(5, "ChildContent", (System.MulticastDelegate)new Microsoft.AspNetCore.Components.RenderFragment((__builder2) =>
         {
