@@ -48,19 +48,15 @@ namespace BusinessBuilderClients.Shared.Components
 
 		public static Variant GetVariant(BusinessBuilderButtonVariantOptions bbVariant)
 		{
-			var key = bbVariant.Value;
-
 			// Matches on Value only, so a deserialized instance with Value 1 maps to Filled
 			// whatever its Name; any other Value throws.
-			var result = key switch
+			return bbVariant.Value switch
 			{
 				var x when x == Text.Value => Variant.Text,
 				var x when x == Filled.Value => Variant.Filled,
 				var x when x == Outlined.Value => Variant.Outlined,
 				_ => throw new ArgumentOutOfRangeException()
 			};
-
-			return result;
 		}
 	}
 }

@@ -48,19 +48,15 @@ namespace BusinessBuilderClients.Shared.Components
 
 		public static Size GetSize(BusinessBuilderSizeOptions bbSize)
 		{
-			var key = bbSize.Value;
-
 			// Compares Value only, so a new(2, "Big") still maps to Size.Large; a Value outside 0
 			// to 2 throws.
-			var result = key switch
+			return bbSize.Value switch
 			{
 				var x when x == Small.Value => Size.Small,
 				var x when x == Medium.Value => Size.Medium,
 				var x when x == Large.Value => Size.Large,
 				_ => throw new ArgumentOutOfRangeException()
 			};
-
-			return result;
 		}
 	}
 }

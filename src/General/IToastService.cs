@@ -1,6 +1,3 @@
-using MudBlazor;
-using Severity = MudBlazor.Severity;
-
 namespace BusinessBuilderClients.Shared.Components.General;
 
 /// <summary>

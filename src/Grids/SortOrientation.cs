@@ -1,5 +1,3 @@
-using MudBlazor;
-
 namespace BusinessBuilderClients.Shared.Components.Grids;
 
 /// <summary>

@@ -348,14 +348,14 @@ public class BusinessBuilderDateRangePicker : MudBaseDatePicker
     /// </summary>
     protected override string GetTitleDateString()
     {
-        var end = DateTime.TryParse(_secondDate, out var endDateTime);
-        var start = DateTime.TryParse(_firstDate, out var startDateTime);
+        DateTime.TryParse(_secondDate, out var endDateTime);
+        DateTime.TryParse(_firstDate, out var startDateTime);
         if (startDateTime > endDateTime)
         {
             return FormatTitleDate(startDateTime);
         }
 
-        if (startDateTime != System.DateTime.MinValue && endDateTime != System.DateTime.MinValue)
+        if (startDateTime != DateTime.MinValue && endDateTime != DateTime.MinValue)
         {
             return FormatTitleDate(startDateTime) + " - " + FormatTitleDate(endDateTime);
         }

@@ -42,7 +42,7 @@ public class BusinessBuilderListBox : ComponentBase
                 {
                     listBuilder.OpenComponent<MudListItem<string>>(13);
                     listBuilder.AddAttribute(14, "Text", item.Value);
-                    listBuilder.AddAttribute(15, "Value", (object)item.Key);
+                    listBuilder.AddAttribute(15, "Value", item.Key);
                     listBuilder.AddAttribute(16, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ListItemClicked));
                     listBuilder.CloseComponent();
                 }
