@@ -28,8 +28,8 @@ public class BusinessBuilderIconButton : ComponentBase
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "class", "business-builder-icon");
         // The wrapping div also handles onclick, so clicking the caption or the padding triggers
-        // OnClick as well. A click on the icon itself fires both the inner handler and this one as
-        // the event bubbles, so handlers may run twice per click.
+        // OnClick as well. MudIconButton stops its own click from bubbling, so a click on the icon
+        // raises OnClick once.
         __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(2, "onclick", OnClick);
         // Scoped CSS attribute; it must match the one on the span so the component's styles apply
         // to both elements.

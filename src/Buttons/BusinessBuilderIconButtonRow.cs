@@ -30,7 +30,7 @@ public class BusinessBuilderIconButtonRow : ComponentBase
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "class", "business-builder-icon");
         // The outer div also raises OnClick, so clicking the label works too. A click on the icon
-        // bubbles up to it, which means both handlers can run for a single click.
+        // does not bubble up to it, since MudIconButton stops it, so OnClick runs once.
         __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(2, "onclick", OnClick);
         // Scoped CSS attribute; it differs from the one in BusinessBuilderIconButton, so the two
         // components' styles never cross over.

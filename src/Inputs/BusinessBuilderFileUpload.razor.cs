@@ -176,8 +176,8 @@ public class BusinessBuilderFileUpload : ComponentBase
     {
         ClearDragClass();
         
-        // Past 10 files GetMultipleFiles throws, so a larger drop fails here before the list or
-        // the alert is touched.
+        // GetMultipleFiles throws past 10 files, but MudFileUpload already ignores a pick of more
+        // than its MaximumFileCount (10) before raising OnFilesChanged.
         var files = e.GetMultipleFiles(10);
 
         _files = new List<IBrowserFile>();
